@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PersonTalker : Talker {
+
+	public float angleMergin = 45;
+}

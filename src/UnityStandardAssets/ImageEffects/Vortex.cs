@@ -1,0 +1,24 @@
+namespace UnityStandardAssets.ImageEffects
+{
+	using UnityEngine;
+
+	[ExecuteInEditMode]
+	[AddComponentMenu("Image Effects/Displacement/Vortex")]
+    public class Vortex : ImageEffectBase
+	{
+		/// <summary>
+		/// Same distortion as Twirl, with a wider default radius.
+		/// </summary>
+		public Vector2 radius = new Vector2(0.4f, 0.4f);
+		public float angle = 50;
+		public Vector2 center = new Vector2(0.5f, 0.5f);
+
+		/// <summary>
+		/// angle, center and radius are passed through unchanged.
+		/// </summary>
+		void OnRenderImage(RenderTexture source, RenderTexture destination)
+		{
+			ImageEffects.RenderDistortion(material, source, destination, angle, center, radius);
+		}
+	}
+}
