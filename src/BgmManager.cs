@@ -47,11 +47,12 @@ public class BgmManager : SingletonMonoBehaviour<BgmManager>
 			return;
 		}
 
-		// The clip is swapped in place, and Play is only called when IsPlaying is false.
+		// The clip is swapped in place, and Play is only called when no BGM is playing yet.
 		audioSource.clip = bgms[index].clip;
 		if (!IsPlaying) {
 			audioSource.Play();
 		}
+		playingBgm = index;
 	}
 
 

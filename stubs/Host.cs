@@ -102,7 +102,7 @@ namespace UnityEngine
 		static FieldInfo Field(Type t, string name) => t.GetField(name, Members) ?? Field(t.BaseType, name);
 
 		// Components of the active objects of loaded scenes.
-		internal static IEnumerable<T> Live<T>() =>
+		public static IEnumerable<T> Live<T>() =>
 			objects.Where(g => loaded.Contains(g.scene) && g.activeInHierarchy).SelectMany(g => g.comps).OfType<T>();
 
 		internal static void Wake()

@@ -85,7 +85,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform;
 		internal List<Component> comps = new List<Component>();
-		internal string scene;
+		public string scene;
 		internal bool active = true;
 
 		// Made while a scene's builder runs, it belongs to that scene; else it is a prefab template.
