@@ -4,6 +4,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
 
 public static class Program
 {
@@ -62,12 +63,22 @@ public static class Program
 			s += scene + ": " + string.Join(", ", Host.objects.Where(g => g.scene == scene && g.activeInHierarchy).Select(g => g.name)) + "\n";
 		var player = GameObject.Find("Player");
 		if (player != null) s += $"player: {player.transform.position}\n";
+		var camera = Camera.main;
+		if (camera != null) {
+			var through = "";
+			for (var rt = camera.targetTexture; rt?.material != null; rt = rt.source) through = " " + rt.material.shader.name + through;
+			s += $"camera: {camera.transform.rotation.eulerAngles}, drawn through{through}\n";
+		}
 		return s;
 	}
 
 	static void Scenes()
 	{
-		// A prefab, made outside any scene.
+		// Prefabs, made outside any scene.
+		var gift = new GameObject("Gift");
+		gift.AddComponent<Collider>();
+		Add<GiftItem>(gift, "getSound", Clip("pickup"));
+		Add<Rotate>(gift, "angleSpeed", new Vector3(0, 90, 0));
 		var effect = new GameObject("PenaltyEffect");
 		var effectTime = Label(effect, "PenaltyTime", "");
 		Add<ChangeTimeEffect>(effect, "texts", new[] { Label(effect, "PenaltySign", "-"), effectTime }, "timeText", effectTime);
@@ -105,20 +116,51 @@ public static class Program
 		};
 
 		Host.scenes["Town1"] = () => {
-			var player = Player();
-			Add<WarpManager>(new GameObject("WarpManager"), "player", player);
+			var warp = Player(Point("FromTown2", 20, 0), Point("Respawn", 0, -5));
+			Add<GiftGenerator>(new GameObject("GiftGenerator"), "gift", gift, "giftPoints",
+				new[] { Place("GiftPoint1", 3, 3).transform, Place("GiftPoint2", -3, 3).transform, Place("GiftPoint3", 0, 8).transform });
+			Add<GiftMarker>(Place("House1", 5, 10), "sound", Clip("deliver"), "giftKey", "Town1_1");
+			Add<GiftMarker>(Place("House2", -5, 10), "sound", Clip("deliver"), "giftKey", "Town1_2");
+			Add<PenaltyZone>(Place("Hole", 0, 5), "warpManager", warp, "warpPoint", "Respawn", "warpSound", Clip("warp"), "penaltyTime", 30);
+			Add<SceneChangeZone>(Place("ToTown2", 25, 0), "nextScene", "Town2", "warpPoint", "FromTown1");
+			Field();
+		};
+
+		Host.scenes["Town2"] = () => {
+			Player(Point("FromTown1", -20, 0));
+			Add<GiftMarker>(Place("House3", 0, 10), "sound", Clip("deliver"), "giftKey", "Town2_1");
+			Add<SceneChangeZone>(Place("ToTown1", -25, 0), "nextScene", "Town1", "warpPoint", "FromTown2");
+			var floor = Place("Ice2Floor", 10, 5);
+			floor.SetActive(false);
+			Add<UnlockIce2Floor>(Place("Switch", 5, 0), "ice2Floor", floor);
+			Place("IceBridge", 10, 10).AddComponent<Ice2PazzleUnlock>();
 			Field();
 		};
 	}
 
-	static Transform Player()
+	// The player with its camera, and the WarpManager with its warp points.
+	static WarpManager Player(params object[][] warpPoints)
 	{
 		var player = new GameObject("Player") { tag = "Player" };
 		player.AddComponent<Collider>();
 		var camera = Child(player, "Camera");
 		camera.tag = "MainCamera";
+		camera.transform.localPosition = new Vector3(0, 2, -4);
+		camera.transform.rotation = Quaternion.Euler(new Vector3(20, 45, 0));
 		camera.AddComponent<Camera>();
-		return player.transform;
+		camera.AddComponent<CameraAdjuster>();
+		Add<Twirl>(camera, "shader", new Shader { name = "Twirl" });
+		Add<Vortex>(camera, "shader", new Shader { name = "Vortex" });
+		return Add<WarpManager>(new GameObject("WarpManager"), "player", player.transform, "warpPoints", warpPoints);
+	}
+
+	static object[] Point(string name, float x, float z) => new object[] { name, Place(name, x, z).transform };
+
+	static GameObject Place(string name, float x, float z)
+	{
+		var g = new GameObject(name);
+		g.transform.position = new Vector3(x, 0, z);
+		return g;
 	}
 
 	// What every field has: the time limit, the gift cap and the field BGM.

@@ -4,7 +4,7 @@ using Xunit;
 public class GameTests
 {
 	// From boot to the first second of a game.
-	static string Play()
+	internal static string Play()
 	{
 		Program.Start();
 		Program.Do("wait 1");
