@@ -97,7 +97,6 @@ namespace UnityEngine
 			Host.objects.Add(this);
 		}
 
-		public bool activeSelf => active;
 		public bool activeInHierarchy => active && !destroyed && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value)
