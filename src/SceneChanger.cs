@@ -44,6 +44,7 @@ public class SceneChanger : SingletonMonoBehaviour<SceneChanger>
 	public void DestroyField()
 	{
 		SceneManager.UnloadScene(currentFieldScene);
+		currentFieldScene = null; // The next game's first field then loads without a fade-out.
 	}
 
 

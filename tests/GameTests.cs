@@ -60,14 +60,18 @@ public class GameTests
 		Assert.Contains("fade: 0\n", Program.Do("wait 3"));
 		Assert.True(CommonData.Instance.remainTime < 0);
 
+		// A second Enter during the fade is ignored.
 		Program.Do("enter");
-		Program.Do("wait 1");
+		Program.Do("wait 3");
 		Program.Do("enter");
 		s = Program.Do("wait 6");
 		Assert.StartsWith("scenes: Boot, UI, Title\nfade: 0\nPressEnter: Press Enter\n", s);
 		Assert.DoesNotContain("Result", s);
+		// The second game's field loads as soon as the first one's did.
 		Program.Do("enter");
-		Assert.Contains("RemainTime: 05:00\nHasGifts: 0\nGivenGifts: 0\n", Program.Do("wait 6"));
+		s = Program.Do("wait 4.1");
+		Assert.StartsWith("scenes: Boot, UI, Town1\n", s);
+		Assert.Contains("RemainTime: 05:00\nHasGifts: 0\nGivenGifts: 0\n", s);
 	}
 
 	[Fact]
