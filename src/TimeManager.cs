@@ -9,14 +9,14 @@ public class TimeManager : SingletonMonoBehaviour<TimeManager>
 {
 	void Start()
 	{
-		StartCoroutine(CountDonwnTime());
+		StartCoroutine(CountDownTime());
 	}
 
 
 	/// <summary>
 	/// 制限時間のカウントダウンを行うコルーチン
 	/// </summary>
-	IEnumerator CountDonwnTime()
+	IEnumerator CountDownTime()
 	{
 		var wait = new WaitForSeconds(1);
 
