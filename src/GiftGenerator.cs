@@ -21,7 +21,7 @@ public class GiftGenerator : MonoBehaviour {
 
 		//プレゼント生成
 		for (int i = 0; i < generateNum; ++i) {
-			GameObject g = Instantiate(gift, giftPoints[cnt[i]]) as GameObject;
+			GameObject g = Instantiate(gift, giftPoints[cnt[i]]);
 			// Placed exactly on the point, since the point is the parent.
 			g.transform.localPosition = Vector3.zero;
 		}

@@ -28,7 +28,7 @@ public class UIManager : SingletonMonoBehaviour<UIManager> {
 	//  変更用
 	//----------------------------------------
 	public void ShowPenalty(int time) {		//一定時間を減らしたと表示
- 		GameObject g = Instantiate(penaltyEffect, changeEffectPos) as GameObject;
+ 		GameObject g = Instantiate(penaltyEffect, changeEffectPos);
 		ChangeTimeEffect cte = g.GetComponent<ChangeTimeEffect>();
 		// Effects without ChangeTimeEffect still appear, only without a time text.
 		if (cte != null) cte.SetTime(time);
