@@ -12,16 +12,16 @@ public class GiftGenerator : MonoBehaviour {
 		if (generateNum > giftPoints.Length) generateNum = giftPoints.Length;	//生成場所の数を超えないように調整
 
 		//配置場所をシャッフル
-		int[] cnt = new int[giftPoints.Length];
-		for (int i = 0; i < cnt.Length; ++i) {
-			cnt[i] = i;
+		int[] pointIndices = new int[giftPoints.Length];
+		for (int i = 0; i < pointIndices.Length; ++i) {
+			pointIndices[i] = i;
 		}
 		// Shuffled indices give each gift a distinct point, so no two gifts share a spot.
-		Shuffle(cnt);
+		Shuffle(pointIndices);
 
 		//プレゼント生成
 		for (int i = 0; i < generateNum; ++i) {
-			GameObject g = Instantiate(gift, giftPoints[cnt[i]]);
+			GameObject g = Instantiate(gift, giftPoints[pointIndices[i]]);
 			// Placed exactly on the point, since the point is the parent.
 			g.transform.localPosition = Vector3.zero;
 		}

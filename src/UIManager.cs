@@ -80,11 +80,11 @@ public class UIManager : SingletonMonoBehaviour<UIManager> {
 	//  更新
 	//-------------------------------
 	void Update () {
-		int min = CommonData.Instance.remainTime;	//残り時間
+		int time = CommonData.Instance.remainTime;	//残り時間
 		// Clamped so the timer never shows a negative time after it runs out.
-		if (min < 0) min = 0;
+		if (time < 0) time = 0;
 
-		remainTime.text =GetTimeString(min);
+		remainTime.text =GetTimeString(time);
 		hasGifts.text = CommonData.Instance.hasGifts.ToString();
 		givenGifts.text = CommonData.Instance.givenGifts.ToString();
 	}
